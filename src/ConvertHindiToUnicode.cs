@@ -20,7 +20,8 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 	int sthiti1;
 	int sthiti2;
 	/// <summary>
-	/// Loop flag for the chunking loop; it is set to 0 after the last chunk is appended.
+	/// Loop flag for the chunking loop; each call sets it to 1 and it is set to 0 after the last
+	/// chunk is appended.
 	/// </summary>
 	int chale_chalo = 1;
 	int max_text_size = 6000;
@@ -34,6 +35,9 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 	}
 
 	public string convert_Unicode_to_Chanakya (string legacy_text){
+		processed_text = " ";
+		sthiti2 = 0;
+		chale_chalo = 1;
 		modified_substring = legacy_text;
 		text_size = legacy_text.Length;
 		// Cuts the text into chunks of at most max_text_size characters, ending each one just
@@ -118,6 +122,10 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 				i = modified_substring.IndexOf("र्");
 			}
 			modified_substring = modified_substring.Substring(0, modified_substring.Length - 2);
+
+			// Each array_one string, in order, becomes its legacy-font form in array_two.
+			for (int k = 0; k < array_one_length; k++)
+				modified_substring = modified_substring.Replace(array_one[k], array_two[k]);
 
 		}
 	}

@@ -13,9 +13,9 @@ public class DivertScreen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Opens whatever link was saved under the "link" preference.
+	/// Opens the link that GetGameStatus saved under the "NewURL" preference.
 	/// </summary>
 	public void OnDivert(){
-		Application.OpenURL (PlayerPrefs.GetString ("link"));
+		Application.OpenURL (PlayerPrefs.GetString ("NewURL"));
 	}
 }
