@@ -2,7 +2,6 @@
 // PlayerPrefs file and the scene are shared, so the tests of this class run one at a time.
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
