@@ -14,7 +14,7 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 	/// array_one is static, so it is set before this instance field initializer reads its Length.
 	/// </summary>
 	int array_one_length = array_one.Length;
-	string processed_text = " ";
+	string processed_text = "";
 	string modified_substring;
 	int text_size;
 	int sthiti1;
@@ -35,7 +35,7 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 	}
 
 	public string convert_Unicode_to_Chanakya (string legacy_text){
-		processed_text = " ";
+		processed_text = "";
 		sthiti2 = 0;
 		chale_chalo = 1;
 		modified_substring = legacy_text;
@@ -69,17 +69,17 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 
 	void Replace_Symbols (){
 		if(modified_substring != string.Empty){
-			modified_substring = modified_substring.Replace("/क़/g","क़");    // क़ 
-			modified_substring = modified_substring.Replace("/ख़\u200C/g","ख़");     // ख़ followed by a zero-width non-joiner (U+200C)
-			modified_substring = modified_substring.Replace("/ग़/g","ग़");    // ग़
-			modified_substring = modified_substring.Replace("/ज़्/g","ज़्");   // ज़्
-			modified_substring = modified_substring.Replace("/ज़/g","ज़");    // ज़
-			modified_substring = modified_substring.Replace("/ड़/g","ड़");    // ड़
-			modified_substring = modified_substring.Replace("/ढ़/g","ढ़");    // ढ़
-			modified_substring = modified_substring.Replace("/ऩ/g","ऩ");    // ऩ
-			modified_substring = modified_substring.Replace("/फ़/g","फ़");    // फ़
-			modified_substring = modified_substring.Replace("/य़/g","य़");    // य़
-			modified_substring = modified_substring.Replace("/ऱ/g","ऱ");    // ऱ
+			modified_substring = modified_substring.Replace("क़","क़");    // क़ 
+			modified_substring = modified_substring.Replace("ख़\u200C","ख़");     // ख़ followed by a zero-width non-joiner (U+200C)
+			modified_substring = modified_substring.Replace("ग़","ग़");    // ग़
+			modified_substring = modified_substring.Replace("ज़्","ज़्");   // ज़्
+			modified_substring = modified_substring.Replace("ज़","ज़");    // ज़
+			modified_substring = modified_substring.Replace("ड़","ड़");    // ड़
+			modified_substring = modified_substring.Replace("ढ़","ढ़");    // ढ़
+			modified_substring = modified_substring.Replace("ऩ","ऩ");    // ऩ
+			modified_substring = modified_substring.Replace("फ़","फ़");    // फ़
+			modified_substring = modified_substring.Replace("य़","य़");    // य़
+			modified_substring = modified_substring.Replace("ऱ","ऱ");    // ऱ
 
 			//Code to handle ligatures etc to avoid glyph change 
 			int j = modified_substring.IndexOf("ि");
@@ -107,8 +107,7 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 			// Moves र् after the next letter and any vowel signs that follow it, marked with ü.
 			// For example, "र्मा" becomes "माü": subst is Substring(2, 2).
 			int i = modified_substring.IndexOf("र्");
-			// The loop ends when no र् is left, and also when the first one found is at index 0.
-			while (i > 0) 
+			while (i != -1) 
 			{
 				int charAfter = i + 2;
 				string sub = modified_substring[charAfter + 1].ToString();

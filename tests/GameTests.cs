@@ -70,11 +70,12 @@ public class GameTests {
 		HomeScene.Boot ();
 		Find<ConvertHindiToUnicode> ("hindiText")._originalHindiText = "कमल";
 		SceneManager.Run (0.1f);
-		Assert.Equal (" ·¤×Ü", Find<Text> ("hindiText").text);
-		Assert.Equal (" ç·¤ÌæÕ", ConvertHindiToUnicode.instance.convert_Unicode_to_Chanakya ("किताब"));
-		Assert.Equal (" ·¤×ü", ConvertHindiToUnicode.instance.convert_Unicode_to_Chanakya ("कर्म"));
-		Assert.Equal (" Ù×SÌð ÎéçÙØæ", ConvertHindiToUnicode.instance.convert_Unicode_to_Chanakya ("नमस्ते दुनिया"));
-		Assert.Equal (" çSÍçÌ", ConvertHindiToUnicode.instance.convert_Unicode_to_Chanakya ("स्थिति"));
+		Assert.Equal ("·¤×Ü", Find<Text> ("hindiText").text);
+		Assert.Equal ("ç·¤ÌæÕ", ConvertHindiToUnicode.instance.convert_Unicode_to_Chanakya ("किताब"));
+		Assert.Equal ("·¤×ü", ConvertHindiToUnicode.instance.convert_Unicode_to_Chanakya ("कर्म"));
+		Assert.Equal ("Ù×SÌð ÎéçÙØæ", ConvertHindiToUnicode.instance.convert_Unicode_to_Chanakya ("नमस्ते दुनिया"));
+		Assert.Equal ("çSÍçÌ", ConvertHindiToUnicode.instance.convert_Unicode_to_Chanakya ("स्थिति"));
+		Assert.Equal ("¹¸ÕÚU", ConvertHindiToUnicode.instance.convert_Unicode_to_Chanakya ("ख़\u200Cबर"));
 	}
 
 	[Fact]
