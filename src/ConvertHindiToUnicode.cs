@@ -34,12 +34,12 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 		_hindiTextComponent.text = convert_Unicode_to_Chanakya (_originalHindiText);
 	}
 
-	public string convert_Unicode_to_Chanakya (string legacy_text){
+	public string convert_Unicode_to_Chanakya (string unicode_text){
 		processed_text = "";
 		sthiti2 = 0;
 		chale_chalo = 1;
-		modified_substring = legacy_text;
-		text_size = legacy_text.Length;
+		modified_substring = unicode_text;
+		text_size = unicode_text.Length;
 		// Cuts the text into chunks of at most max_text_size characters, ending each one just
 		// before a space so no word is split. For example, with 7000 characters, the cut goes to
 		// 6000 and then back to the nearest space, say 5990. The second pass then takes 5990 to
@@ -48,7 +48,7 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 			sthiti1 = sthiti2;
 			if(sthiti2 < text_size - max_text_size){
 				sthiti2 += max_text_size;
-				char[] ar = legacy_text.ToCharArray();
+				char[] ar = unicode_text.ToCharArray();
 				// A space must exist between the chunk start and the cut point for this backward
 				// scan to stop.
 				while(ar[sthiti2] != ' '){
@@ -59,7 +59,7 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 				sthiti2 = text_size;
 				chale_chalo = 0;
 			}
-			modified_substring = legacy_text.Substring (sthiti1, sthiti2 - sthiti1);
+			modified_substring = unicode_text.Substring (sthiti1, sthiti2 - sthiti1);
 			Replace_Symbols ();
 			processed_text += modified_substring;
 		}
