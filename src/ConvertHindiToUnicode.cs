@@ -48,10 +48,9 @@ public class ConvertHindiToUnicode : MonoBehaviour {
 			sthiti1 = sthiti2;
 			if(sthiti2 < text_size - max_text_size){
 				sthiti2 += max_text_size;
-				char[] ar = unicode_text.ToCharArray();
 				// A space must exist between the chunk start and the cut point for this backward
 				// scan to stop.
-				while(ar[sthiti2] != ' '){
+				while(unicode_text[sthiti2] != ' '){
 					sthiti2--;
 				}
 			}
