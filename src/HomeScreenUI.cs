@@ -99,9 +99,9 @@ public class HomeScreenUI : MonoBehaviour {
 
 	public void OnOptions(){
 		SoundManager.instance.OnClick ();
-		optPanel.transform.localScale = new Vector3(0f, 0f, 0f);
+		optPanel.transform.localScale = Vector3.zero;
 		optPanel.gameObject.SetActive (true);
-		StartCoroutine (optPane (optPanel, new Vector3(1f, 1f, 1f)));
+		StartCoroutine (optPane (optPanel, Vector3.one));
 	}
 
 	/// <summary>
@@ -121,7 +121,7 @@ public class HomeScreenUI : MonoBehaviour {
 
 	public void OnBackFromOpt(){
 		SoundManager.instance.OnClick ();
-		StartCoroutine (optPane (optPanel, new Vector3(0f, 0f, 0f)));
+		StartCoroutine (optPane (optPanel, Vector3.zero));
 		// The one-second wait outlasts the shrink animation, so the panel is deactivated only
 		// after it has shrunk.
 		StartCoroutine (waitFor1Sec (optPanel));
@@ -138,7 +138,7 @@ public class HomeScreenUI : MonoBehaviour {
 
 	public void OnProfile(){
 		SoundManager.instance.OnClick ();
-		profilePanel.transform.localScale = new Vector3(0f, 0f, 0f);
+		profilePanel.transform.localScale = Vector3.zero;
 		profilePanel.gameObject.SetActive (true);
 		// An empty saved name leaves the label as it is.
 		if (PlayerPrefs.GetString ("profileName") == string.Empty) {
@@ -169,7 +169,7 @@ public class HomeScreenUI : MonoBehaviour {
 			lifeChange.alpha = 0.3f;
 		}
 
-		StartCoroutine (optPane (profilePanel, new Vector3(1f, 1f, 1f)));
+		StartCoroutine (optPane (profilePanel, Vector3.one));
 	}
 
 
@@ -185,7 +185,7 @@ public class HomeScreenUI : MonoBehaviour {
 		if (QuestionAndAnswersManager.queNo == 15) {
 			Application.LoadLevel (Application.loadedLevel);
 		} else {
-			StartCoroutine (optPane (profilePanel, new Vector3(0f, 0f, 0f)));
+			StartCoroutine (optPane (profilePanel, Vector3.zero));
 			StartCoroutine (waitFor1Sec (profilePanel));
 		}
 		// An interstitial is attempted every time the profile closes.
