@@ -109,11 +109,11 @@ public class HomeScreenUI : MonoBehaviour {
 	/// out. It reaches the target once timer hits 1, in about a third of a second. At 60 fps that
 	/// is about 20 frames.
 	/// </summary>
-	IEnumerator optPane(UIPanel targetPane, Vector3 newPos){
+	IEnumerator optPane(UIPanel targetPane, Vector3 newScale){
 		float timer = 0f;
 		while (timer < 1) {
 			timer += 3 * Time.deltaTime;
-			targetPane.transform.localScale = Vector3.Lerp (targetPane.transform.localScale, newPos, timer);
+			targetPane.transform.localScale = Vector3.Lerp (targetPane.transform.localScale, newScale, timer);
 			yield return 0;
 		} 
 	}
