@@ -41,15 +41,15 @@ public class GetGameStatus : MonoBehaviour {
 				if (urlcount == 0) {
 					urlcount ++;
 					tryURL = url2;
-					TryAnoherLink ();
+					TryAnotherLink ();
 				} else if (urlcount == 1) {
 					urlcount +=1;
 					tryURL = url3;
-					TryAnoherLink ();
+					TryAnotherLink ();
 				} else if (urlcount == 2) {
 					urlcount +=1;
 					tryURL = url4;
-					TryAnoherLink ();
+					TryAnotherLink ();
 				}
 				divertCanvas.SetActive (true);
 			}
@@ -57,7 +57,7 @@ public class GetGameStatus : MonoBehaviour {
 		}
 	}
 
-	void TryAnoherLink(){
+	void TryAnotherLink(){
 		WWW www = new WWW(tryURL);
 		StartCoroutine(WaitForRequest(www));
 	}
