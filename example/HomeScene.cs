@@ -1,4 +1,4 @@
-// The start: does the Unity player's part for the home scene. It boots the ads, builds the
+// Does the Unity player's part for the home scene. It boots the ads, builds the
 // scene with its inspector fields wired, and passes each typed line to a button's method.
 using System;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The nine jobs, run through the example's scene as the player runs it. The instances, the
+// Each part of the game, run through the example's scene as the player runs it. The instances, the
 // PlayerPrefs file and the scene are shared, so the tests of this class run one at a time.
 using System.Collections.Generic;
 using System.IO;
